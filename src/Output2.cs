@@ -27,13 +27,13 @@ public class Output2 : MonoBehaviour
     /// <param name="p">Координаты положения</param>
     public void UpdateOutput(float t, float s, float r, float d, float deg, float ls, Vector2 p)
     {
-        time.text = String.Format("{0:0.000} с", t);
-        speed.text = String.Format("{0:0.0} рад/с", s);
-        rotations.text = String.Format("{0:0.0} об.", r);
-        distance.text = String.Format("{0:0.0} м", d);
-        degrees.text = String.Format("{0:0.00} град.", deg);
-        linearSpeed.text = String.Format("{0:0.0} м/с", ls);
+        time.text = string.Format("{0:0.000} с", t);
+        speed.text = string.Format("{0:0.0} рад/с", s);
+        rotations.text = string.Format("{0:0.0} об.", r);
+        distance.text = string.Format("{0:0.0} м", d);
+        degrees.text = string.Format("{0:0.00} град.", deg);
+        linearSpeed.text = string.Format("{0:0.0} м/с", ls);
         // Vector2 formatting applies the format to each component, for example (1.0, 2.0).
-        pos.text = String.Format("{0:0.0}", p);
+        pos.text = string.Format("{0:0.0}", p);
     }
 }

@@ -21,10 +21,10 @@ public class Output3 : MonoBehaviour
     /// <param name="t">Время</param>
     public void UpdateOutput(float d, Vector2 s, Vector2 a, float t)
     {
-        distance.text = String.Format("{0:0.0} м", d);
+        distance.text = string.Format("{0:0.0} м", d);
         // Vectors are shown per component with one decimal.
-        speed.text = String.Format("{0:0.0} м/с", s);
-        acceleration.text = String.Format("{0:0.0} м/с2", a);
-        time.text = String.Format("{0:0.000} с", t);
+        speed.text = string.Format("{0:0.0} м/с", s);
+        acceleration.text = string.Format("{0:0.0} м/с2", a);
+        time.text = string.Format("{0:0.000} с", t);
     }
 }

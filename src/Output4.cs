@@ -23,11 +23,11 @@ public class Output4: MonoBehaviour
     /// <param name="t">Время</param>
     public void UpdateOutput(float d, float s, float a, Vector3 p, float t)
     {
-        distance.text = String.Format("{0:0.0} м", d);
-        speed.text = String.Format("{0:0.0} м/с", s);
-        acceleration.text = String.Format("{0:0.0} м/с2", a);
+        distance.text = string.Format("{0:0.0} м", d);
+        speed.text = string.Format("{0:0.0} м/с", s);
+        acceleration.text = string.Format("{0:0.0} м/с2", a);
         // Shows all three coordinates, one decimal each.
-        pos.text = String.Format("{0:0.0}", p);
-        time.text = String.Format("{0:0.000} с", t);
+        pos.text = string.Format("{0:0.0}", p);
+        time.text = string.Format("{0:0.000} с", t);
     }
 }

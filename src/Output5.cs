@@ -23,10 +23,10 @@ public class Output5 : MonoBehaviour
     /// <param name="t">Время</param>
     public void UpdateOutput(float r, float s, float aS, float d, float t)
     {
-        distance.text = String.Format("{0:0.0} м", d);
-        speed.text = String.Format("{0:0.0} м/с", s);
-        avgSpeed.text = String.Format("{0:0.0} м/с", aS);
-        range.text = String.Format("{0:0.0} м", r);
-        time.text = String.Format("{0:0.000} с", t);
+        distance.text = string.Format("{0:0.0} м", d);
+        speed.text = string.Format("{0:0.0} м/с", s);
+        avgSpeed.text = string.Format("{0:0.0} м/с", aS);
+        range.text = string.Format("{0:0.0} м", r);
+        time.text = string.Format("{0:0.000} с", t);
     }
 }

@@ -18,10 +18,10 @@ public class Output6 : MonoBehaviour
     /// <param name="v2Dir">Направление второго кубика</param>
     public void UpdateOutput(float v1, float v2, Vector2 v1Dir, Vector2 v2Dir)
     {
-        velocity1.text = String.Format("{0:0.0} м/с", v1);
-        velocity2.text = String.Format("{0:0.0} м/с", v2);
+        velocity1.text = string.Format("{0:0.0} м/с", v1);
+        velocity2.text = string.Format("{0:0.0} м/с", v2);
         // Normalized zero velocity shows as (0.0, 0.0).
-        velocity1Dir.text = String.Format("{0:0.0}", v1Dir);
-        velocity2Dir.text = String.Format("{0:0.0}", v2Dir);
+        velocity1Dir.text = string.Format("{0:0.0}", v1Dir);
+        velocity2Dir.text = string.Format("{0:0.0}", v2Dir);
     }
 }
