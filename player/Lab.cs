@@ -102,7 +102,9 @@ namespace Player
                     float angle = go.transform.eulerAngles.z;
                     angle = angle > 180 ? angle - 360 : angle;
                     Material material = go.GetComponent<MeshRenderer>()?.material;
-                    screen.AppendLine($"{go.name}: {go.transform.position:0.00}" + (Math.Abs(angle) > 0.005f ? $" angle {angle:0.00}" : "") + (material != null ? $" {material.name}" : ""));
+                    Vector3 scale = go.transform.localScale;
+                    screen.AppendLine($"{go.name}: {go.transform.position:0.00}" + (Math.Abs(angle) > 0.005f ? $" angle {angle:0.00}" : "")
+                        + (scale != Vector3.one ? $" scale {scale:0.00}" : "") + (material != null ? $" {material.name}" : ""));
                 }
             int trail = active.Count(go => go.GetComponent<Shadow>() != null);
             if (trail > 0)

@@ -161,7 +161,7 @@ namespace Player
             emitter.AddComponent<LineRenderer>();
             Labrab9 lab = emitter.AddComponent<Labrab9>();
             // The prefab is kept out of the ray's plane.
-            lab.materialPrefab = Optic("Layer prefab", new(0, 0, 50), new(1, 10, 1), 1);
+            lab.materialPrefab = Optic("Layer prefab", new(0, 0, 50), new(1, 20, 1), 1);
             lab.materialPrefab.AddComponent<MeshRenderer>();
             lab.lense = Obj("Lense", new(4, 0, 0));
             Optic("Lense body", new(4, 0, 0), new(1, 4, 1), 1).transform.parent = lab.lense.transform;
@@ -279,6 +279,7 @@ namespace Player
             GameObject camera = Obj("Main Camera", new(0, 0, -10));
             camera.tag = "MainCamera";
             camera.AddComponent<UnityEngine.Camera>();
+            camera.AddComponent<Shown>();
             if (!button)
                 return;
             GameObject start = Obj("Start button", Vector3.zero);

@@ -48,6 +48,8 @@ public class Labrab10 : MonoBehaviour
     {
         // Очистка массива точек пути луча
         rayPath.Clear();
+        // Луч ещё не достиг цели в этом проходе
+        targetReached = false;
         // Позиция источника теперь является первой точкой в массиве
         rayPath.Add(transform.position + Vector3.back * 2);
         // Направление луча, вычисленное благодаря его начальному углу
@@ -115,7 +117,6 @@ public class Labrab10 : MonoBehaviour
                 // exit.
                 temp = hit.transform.gameObject;
                 temp.SetActive(false);
-                targetReached = false;
                 continue;
             }
 

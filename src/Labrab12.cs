@@ -139,6 +139,7 @@ public class Labrab12 : MonoBehaviour
             smallPiston.transform.position = spStartPos;
             largePiston.transform.position = lpStartPos;
             obj1.transform.position = obj1StartPos;
+            smallPiston.linearVelocity = largePiston.linearVelocity = Vector3.zero;
         }
         else
         {

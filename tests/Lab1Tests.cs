@@ -47,9 +47,9 @@ namespace Labs.Tests
             string screen = Lab(1, "SpeedInputX 10", "SpeedInputY 6", "ToggleMoving", "wait 1");
             Assert.Equal("10 copies", Line(screen, "trail"));
             // Crossed the right edge at x = 8 and the top one at y = 5.
-            Assert.Equal("(8.00, 8.00, 5.00)", Line(screen, "Layer"));
+            Assert.StartsWith("(8.00, 8.00, 5.00)", Line(screen, "Layer"));
             Assert.Null(Line(Do("ToggleMoving", "wait 1.1"), "trail"));
-            Assert.Equal("(0.00, 0.00, 5.00)", Line(Do("Restart"), "Layer"));
+            Assert.StartsWith("(0.00, 0.00, 5.00)", Line(Do("Restart"), "Layer"));
         }
     }
 }

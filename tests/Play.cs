@@ -1,6 +1,8 @@
 using System.Globalization;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using UnityEngine;
 using Xunit;
 
 // The engine's state is static: one test at a time.
@@ -36,6 +38,19 @@ namespace Labs.Tests
                 screen = Player.Lab.Run(command);
             return screen;
         }
+
+        /// <summary>
+        /// The points of a line renderer or the position of a body, from the screen.
+        /// </summary>
+        public static Vector3[] Points(string screen, string name) =>
+            Regex.Matches(Line(screen, name), @"\(([-\d.]+), ([-\d.]+), ([-\d.]+)\)")
+                .Select(m => new Vector3(float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value), float.Parse(m.Groups[3].Value))).ToArray();
+
+        /// <summary>
+        /// The angle in degrees of the segment from point i to point i + 1.
+        /// </summary>
+        public static float Slope(Vector3[] points, int i) =>
+            Mathf.Rad2Deg * (float)System.Math.Atan2(points[i + 1].y - points[i].y, points[i + 1].x - points[i].x);
 
         /// <summary>
         /// The value of the screen's line for a name, or null when there is none.

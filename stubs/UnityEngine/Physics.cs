@@ -109,12 +109,12 @@ namespace UnityEngine
                         continue;
                     }
                     float t1 = (-h - o[i]) / u[i], t2 = (h - o[i]) / u[i];
-                    if (t1 > near)
+                    if (Math.Min(t1, t2) > near)
                     {
-                        near = t1;
+                        near = Math.Min(t1, t2);
                         face = i;
                     }
-                    far = Math.Min(far, t2);
+                    far = Math.Min(far, Math.Max(t1, t2));
                 }
                 if (near > far || near <= 1e-4f || near >= best)
                     continue;
