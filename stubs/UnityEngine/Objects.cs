@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public virtual string name { get; set; }
+        public string name;
 
         /// <summary>
         /// The object goes at the end of the frame, with its children.
@@ -64,8 +64,6 @@ namespace UnityEngine
                     return found;
             return null;
         }
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -165,12 +163,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
 
-        public override string name
-        {
-            get => gameObject.name;
-            set => gameObject.name = value;
-        }
-
         public Transform transform => gameObject.transform;
 
         public string tag
@@ -184,8 +176,6 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
-
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
     }
 
     public class Behaviour : Component
@@ -276,8 +266,6 @@ namespace UnityEngine
             get => localRotation.eulerAngles;
             set => localRotation = Quaternion.Euler(value);
         }
-
-        public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
 
