@@ -37,6 +37,7 @@ public class Obstacle : MonoBehaviour
     {
         transform.position = startPos;
         rb.isKinematic = false;
+        rb.linearVelocity = Vector3.zero;
         gameObject.tag = "Movable";
         mr.material = materials[2];
     }

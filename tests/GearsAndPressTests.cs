@@ -74,10 +74,11 @@ namespace Labs.Tests
             Assert.True(Points(screen, "Small piston")[0].y < -2);
             Assert.True(Points(screen, "Large piston")[0].y > 2);
             Assert.StartsWith("(3.00, 0.00, 0.00)", Line(Do("Restart"), "Large piston"));
-            Lab(12, "S1Input 1", "S2Input 2", "FInput 10", "MassInput 10");
-            screen = Do("ToggleMoving", "wait 1");
-            Assert.StartsWith("(3.00, 0.00, 0.00)", Line(screen, "Large piston"));
+            screen = Do("FInput 10", "ToggleMoving", "wait 1");
+            // Only the force added in the last frame before the stop still acts.
+            Assert.InRange(Points(screen, "Large piston")[0].y, 0, 0.15f);
             Assert.StartsWith("Необходимая сила для движения: 49.05 Н", Line(screen, "log"));
+            Assert.StartsWith("(3.00, 0.00, 0.00)", Line(Lab(12, "FInput 10", "MassInput 10", "ToggleMoving", "wait 1"), "Large piston"));
         }
 
         [Fact]

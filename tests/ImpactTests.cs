@@ -60,6 +60,9 @@ namespace Labs.Tests
             Assert.Equal($"{ballSpeed:0.0} м/с", Line(screen, "speed"));
             Assert.Equal(obstacleSpeed, obstacle.GetComponent<Rigidbody>().linearVelocity.magnitude, 1);
             Assert.Equal(2, Points(screen, "line Ball").Length);
+            // A pushed obstacle made movable again starts still.
+            obstacle.SetDynamic();
+            Assert.Equal(Vector3.zero, obstacle.GetComponent<Rigidbody>().linearVelocity);
         }
 
         [Fact]
