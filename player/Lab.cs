@@ -46,7 +46,7 @@ namespace Player
             MethodInfo method = null;
             foreach (string type in new[] { "Input" + lab, "Labrab" + lab })
             {
-                target = Engine.Objects.SelectMany(go => go.GetComponents<MonoBehaviour>()).FirstOrDefault(b => b.GetType().Name == type);
+                target = Engine.Behaviours().FirstOrDefault(b => b.GetType().Name == type);
                 method = target?.GetType().GetMethod(words[0], BindingFlags.Public | BindingFlags.Instance);
                 if (method != null)
                     break;

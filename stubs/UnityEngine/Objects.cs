@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -134,8 +133,6 @@ namespace UnityEngine
                     return found;
             return default;
         }
-
-        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public bool TryGetComponent<T>(out T component)
         {
