@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -34,9 +35,11 @@ namespace Player
         {
             string[] words = line.Split(' ', 2);
             string argument = words.Length > 1 ? words[1] : "";
+            // Numbers take a comma or a point, whatever the system locale, as the labs' fields do.
+            string number = argument.Replace(',', '.');
             if (words[0] == "wait")
             {
-                if (!float.TryParse(argument, out float seconds))
+                if (!float.TryParse(number, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
                     return "error: wait takes seconds";
                 for (int i = 0; i < Math.Round(seconds * FramesPerSecond); i++)
                     Engine.Frame(FrameTime);
@@ -57,7 +60,7 @@ namespace Player
             object[] values;
             try
             {
-                values = parameters.Select(p => p.ParameterType == typeof(string) ? argument : Convert.ChangeType(argument, p.ParameterType)).ToArray();
+                values = parameters.Select(p => p.ParameterType == typeof(string) ? argument : Convert.ChangeType(number, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
             }
             catch (Exception)
             {

@@ -24,7 +24,7 @@ public class BGMoveColliders : MonoBehaviour
             else if (horizontal)
                 layer.position = new Vector3(layer.position.x, layer.position.y + 8 * sign, layer.position.z);
             else if (depth)
-                transform.parent.parent.position = new Vector3(transform.position.x, transform.position.y, transform.position.z + 10 * sign);
+                transform.parent.parent.position = new Vector3(layer.position.x, layer.position.y, layer.position.z + 10 * sign);
         }
     }
 

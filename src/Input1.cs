@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class Input1 : MonoBehaviour
@@ -12,9 +13,8 @@ public class Input1 : MonoBehaviour
     {
         try
         {
-            // float.Parse follows the current culture, so the decimal separator accepted depends
-            // on the system locale.
-            lr1.startSpeed.x = float.Parse(value);
+            // A comma or a point separates the decimals, whatever the system locale.
+            lr1.startSpeed.x = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -27,7 +27,7 @@ public class Input1 : MonoBehaviour
     {
         try
         {
-            lr1.startSpeed.y = float.Parse(value);
+            lr1.startSpeed.y = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -39,7 +39,7 @@ public class Input1 : MonoBehaviour
     {
         try
         {
-            lr1.startSpeed.z = float.Parse(value);
+            lr1.startSpeed.z = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -51,7 +51,7 @@ public class Input1 : MonoBehaviour
     {
         try
         {
-            lr1.acceleration.x = float.Parse(value);
+            lr1.acceleration.x = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -63,7 +63,7 @@ public class Input1 : MonoBehaviour
     {
         try
         {
-            lr1.acceleration.y = float.Parse(value);
+            lr1.acceleration.y = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -75,7 +75,7 @@ public class Input1 : MonoBehaviour
     {
         try
         {
-            lr1.acceleration.z = float.Parse(value);
+            lr1.acceleration.z = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -87,7 +87,7 @@ public class Input1 : MonoBehaviour
     {
         try
         {
-            lr1.startPos.x = float.Parse(value);
+            lr1.startPos.x = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -99,7 +99,7 @@ public class Input1 : MonoBehaviour
     {
         try
         {
-            lr1.startPos.y = float.Parse(value);
+            lr1.startPos.y = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -111,7 +111,7 @@ public class Input1 : MonoBehaviour
     {
         try
         {
-            lr1.startPos.z = float.Parse(value);
+            lr1.startPos.z = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
@@ -15,7 +16,7 @@ public class Input11 : MonoBehaviour
     {
         try
         {
-            lr11.w1 = float.Parse(value);
+            lr11.w1 = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -27,7 +28,7 @@ public class Input11 : MonoBehaviour
     {
         try
         {
-            lr11.startU = Mathf.Abs(float.Parse(value));
+            lr11.startU = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -39,7 +40,7 @@ public class Input11 : MonoBehaviour
     {
         try
         {
-            float v = Mathf.Abs(float.Parse(value));
+            float v = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
             // A nonzero module excludes manual teeth and diameters, so those fields are locked
             // while m is set.
             if (v != 0)
@@ -72,7 +73,7 @@ public class Input11 : MonoBehaviour
     {
         try
         {
-            float v = Mathf.Abs(float.Parse(value));
+            float v = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
             lr11.d1 = v;
             // Any nonzero size field locks m; m is unlocked only once CheckInput sees all four at
             // zero.
@@ -90,7 +91,7 @@ public class Input11 : MonoBehaviour
     {
         try
         {
-            float v = Mathf.Abs(float.Parse(value));
+            float v = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
             lr11.d2 = v;
             if (v != 0) m.interactable = false;
             else CheckInput();
@@ -139,7 +140,7 @@ public class Input11 : MonoBehaviour
     {
         try
         {
-            lr11.w12 = float.Parse(value);
+            lr11.w12 = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {

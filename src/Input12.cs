@@ -1,3 +1,4 @@
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 
@@ -11,7 +12,7 @@ public class Input12 : MonoBehaviour
         {
             // Areas, densities and volume are floored at 0.01 to avoid division by zero or zero
             // mass; bad input falls back to 1, or to 1000 for densities.
-            lr12.S1 = Mathf.Max(0.01f, float.Parse(value));
+            lr12.S1 = Mathf.Max(0.01f, float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -24,7 +25,7 @@ public class Input12 : MonoBehaviour
     {
         try
         {
-            lr12.S2 = Mathf.Max(0.01f, float.Parse(value));
+            lr12.S2 = Mathf.Max(0.01f, float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -37,7 +38,7 @@ public class Input12 : MonoBehaviour
     {
         try
         {
-            lr12.F = Mathf.Abs(float.Parse(value));
+            lr12.F = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -50,7 +51,7 @@ public class Input12 : MonoBehaviour
     {
         try
         {
-            lr12.m = Mathf.Abs(float.Parse(value));
+            lr12.m = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -62,7 +63,7 @@ public class Input12 : MonoBehaviour
     {
         try
         {
-            lr12.p1 = Mathf.Max(0.01f, float.Parse(value));
+            lr12.p1 = Mathf.Max(0.01f, float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -75,7 +76,7 @@ public class Input12 : MonoBehaviour
     {
         try
         {
-            lr12.startp2 = Mathf.Max(0.01f, float.Parse(value));
+            lr12.startp2 = Mathf.Max(0.01f, float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -88,7 +89,7 @@ public class Input12 : MonoBehaviour
     {
         try
         {
-            lr12.V = Mathf.Max(0.01f, float.Parse(value));
+            lr12.V = Mathf.Max(0.01f, float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -102,7 +103,7 @@ public class Input12 : MonoBehaviour
         try
         {
             // The horizontal speed keeps its sign, so negative values move the body left.
-            lr12.speed = float.Parse(value);
+            lr12.speed = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {

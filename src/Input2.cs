@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class Input2 : MonoBehaviour
@@ -10,7 +11,7 @@ public class Input2 : MonoBehaviour
         {
             // Negative frequency and radius are made positive; bad input sets them to 0 before the
             // run restarts.
-            lr2.frequency = Mathf.Abs(float.Parse(value));
+            lr2.frequency = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -22,7 +23,7 @@ public class Input2 : MonoBehaviour
     {
         try
         {
-            lr2.radius = Mathf.Abs(float.Parse(value));
+            lr2.radius = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -18,7 +19,7 @@ public class Input3 : MonoBehaviour
         {
             // Times are made non-negative so a typed minus sign cannot put t2 before t1 through
             // sign alone.
-            lr3.t1 = Mathf.Abs(float.Parse(value));
+            lr3.t1 = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -35,7 +36,7 @@ public class Input3 : MonoBehaviour
     {
         try
         {
-            lr3.t2 = Mathf.Abs(float.Parse(value));
+            lr3.t2 = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -52,7 +53,7 @@ public class Input3 : MonoBehaviour
         try
         {
             // Coefficients keep their sign, since negative acceleration terms are valid.
-            lr3.A = float.Parse(value);
+            lr3.A = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -68,7 +69,7 @@ public class Input3 : MonoBehaviour
     {
         try
         {
-            lr3.B = float.Parse(value);
+            lr3.B = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -84,7 +85,7 @@ public class Input3 : MonoBehaviour
     {
         try
         {
-            lr3.C = float.Parse(value);
+            lr3.C = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -100,7 +101,7 @@ public class Input3 : MonoBehaviour
     {
         try
         {
-            lr3.D = float.Parse(value);
+            lr3.D = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {

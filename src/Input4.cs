@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,7 +18,7 @@ public class Input4 : MonoBehaviour
         try
         {
             // Waiting time and radius are forced non-negative; the other values keep their sign.
-            lr4.t = Mathf.Abs(float.Parse(value));
+            lr4.t = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -34,7 +35,7 @@ public class Input4 : MonoBehaviour
     {
         try
         {
-            lr4.A = float.Parse(value);
+            lr4.A = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -51,7 +52,7 @@ public class Input4 : MonoBehaviour
     {
         try
         {
-            lr4.B = float.Parse(value);
+            lr4.B = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -69,7 +70,7 @@ public class Input4 : MonoBehaviour
     {
         try
         {
-            lr4.radius = Mathf.Abs(float.Parse(value));
+            lr4.radius = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -86,7 +87,7 @@ public class Input4 : MonoBehaviour
     {
         try
         {
-            lr4.startLinSpeed = float.Parse(value);
+            lr4.startLinSpeed = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -103,7 +104,7 @@ public class Input4 : MonoBehaviour
     {
         try
         {
-            lr4.startSpeed = float.Parse(value);
+            lr4.startSpeed = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {

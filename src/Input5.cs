@@ -1,3 +1,4 @@
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,7 +21,7 @@ public class Input5 : MonoBehaviour
     {
         try
         {
-            float data = float.Parse(value);
+            float data = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
 
             // A nonzero speed disables the acceleration field; typing 0 unlocks it again.
             if (data != 0)
@@ -47,7 +48,7 @@ public class Input5 : MonoBehaviour
     {
         try
         {
-            float data = float.Parse(value);
+            float data = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
 
             if (data != 0)
                 speed.interactable = false;
@@ -73,7 +74,7 @@ public class Input5 : MonoBehaviour
         try
         {
             // Height is forced non-negative, since the flight ends when y reaches zero.
-            lr5.height = Mathf.Abs(float.Parse(value));
+            lr5.height = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -91,7 +92,7 @@ public class Input5 : MonoBehaviour
         try
         {
             // The angle is in degrees and may be negative.
-            lr5.angle = float.Parse(value);
+            lr5.angle = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,7 +18,7 @@ public class Input6 : MonoBehaviour
         try
         {
             // Masses are made non-negative; a zero mass still gets through to the physics.
-            lr6.m1 = Mathf.Abs(float.Parse(value));
+            lr6.m1 = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -34,7 +35,7 @@ public class Input6 : MonoBehaviour
     {
         try
         {
-            lr6.v1 = float.Parse(value);
+            lr6.v1 = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -51,7 +52,7 @@ public class Input6 : MonoBehaviour
     {
         try
         {
-            lr6.m2 = Mathf.Abs(float.Parse(value));
+            lr6.m2 = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {
@@ -68,7 +69,7 @@ public class Input6 : MonoBehaviour
     {
         try
         {
-            lr6.v2 = float.Parse(value);
+            lr6.v2 = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -86,7 +87,7 @@ public class Input6 : MonoBehaviour
         try
         {
             // The sign is dropped here, and Labrab6 then clamps the value to the range 0 to 1.
-            lr6.restitution = Mathf.Abs(float.Parse(value));
+            lr6.restitution = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
         }
         catch
         {

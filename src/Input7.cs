@@ -1,3 +1,4 @@
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,7 +19,7 @@ public class Input7 :  MonoBehaviour
     {
         try
         {
-            lr7.startSpeed = float.Parse(value);
+            lr7.startSpeed = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {
@@ -35,7 +36,7 @@ public class Input7 :  MonoBehaviour
     {
         try
         {
-            lr7.angle = float.Parse(value);
+            lr7.angle = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
         catch
         {

@@ -1,3 +1,4 @@
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,7 +17,7 @@ public class Input8 : MonoBehaviour
     public void AngleInput(string value)
     {
         // Any parse failure, including empty text, sets the angle to 0.
-        try { lr8.angle = float.Parse(value); }
+        try { lr8.angle = float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture); }
         catch { lr8.angle = 0; }
 
         lr8.UpdateStartValues();
@@ -25,7 +26,7 @@ public class Input8 : MonoBehaviour
     public void FrictionInput(string value)
     {
         // Negative entries are made positive rather than rejected.
-        try { lr8.friction = Mathf.Abs(float.Parse(value)); }
+        try { lr8.friction = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture)); }
         catch { lr8.friction = 0; }
 
         lr8.UpdateStartValues();
@@ -33,7 +34,7 @@ public class Input8 : MonoBehaviour
 
     public void M1Input(string value)
     {
-        try { lr8.m1 = Mathf.Abs(float.Parse(value)); }
+        try { lr8.m1 = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture)); }
         catch { lr8.m1 = 0; }
 
         lr8.UpdateStartValues();
@@ -43,7 +44,7 @@ public class Input8 : MonoBehaviour
     {
         try
         {
-            float m = Mathf.Abs(float.Parse(value));
+            float m = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
             // A hanging mass excludes the pulling force, so force fields are locked and the mass
             // growth field unlocked.
             if (m > 0)
@@ -73,7 +74,7 @@ public class Input8 : MonoBehaviour
 
     public void MXInput(string value)
     {
-        try { lr8.mx = Mathf.Abs(float.Parse(value)); }
+        try { lr8.mx = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture)); }
         catch { lr8.mx = 0; }
 
         lr8.UpdateStartValues();
@@ -83,7 +84,7 @@ public class Input8 : MonoBehaviour
     {
         try
         {
-            float force = Mathf.Abs(float.Parse(value));
+            float force = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture));
             if (force != 0)
             {
                 inputM2.interactable = false;
@@ -116,7 +117,7 @@ public class Input8 : MonoBehaviour
 
     public void AInput(string value)
     {
-        try { lr8.A = Mathf.Abs(float.Parse(value)); }
+        try { lr8.A = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture)); }
         catch { lr8.A = 0; }
 
         lr8.UpdateStartValues();

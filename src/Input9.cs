@@ -1,3 +1,4 @@
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 
@@ -17,19 +18,19 @@ public class Input9 : MonoBehaviour
     public void ThicknessInput(string value)
     {
         // Thickness below 0.1 is raised to 0.1 so a new layer always has width.
-        try { lr9.thickness = Mathf.Max(0.1f, float.Parse(value)); }
+        try { lr9.thickness = Mathf.Max(0.1f, float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture)); }
         catch { lr9.thickness = 1; }
     }
 
     public void RefractiveIndexInput(string value)
     {
-        try { lr9.refractiveIndex = Mathf.Abs(float.Parse(value)); }
+        try { lr9.refractiveIndex = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture)); }
         catch { lr9.refractiveIndex = 1f; }
     }
 
     public void LenseRefractiveIndexInput(string value)
     {
-        try { lr9.lenseRefractiveIndex = Mathf.Abs(float.Parse(value)); }
+        try { lr9.lenseRefractiveIndex = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture)); }
         catch { lr9.lenseRefractiveIndex = 1f; }
 
         lr9.UpdateLense();
@@ -37,7 +38,7 @@ public class Input9 : MonoBehaviour
 
     public void SizeXInput(string value)
     {
-        try { lr9.lenseSize.x = Mathf.Abs(float.Parse(value)); }
+        try { lr9.lenseSize.x = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture)); }
         catch { lr9.lenseSize.x = 1f; }
 
         lr9.UpdateLense();
@@ -45,7 +46,7 @@ public class Input9 : MonoBehaviour
 
     public void SizeYInput(string value)
     {
-        try { lr9.lenseSize.y = Mathf.Abs(float.Parse(value)); }
+        try { lr9.lenseSize.y = Mathf.Abs(float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture)); }
         catch { lr9.lenseSize.y = 1f; }
 
         lr9.UpdateLense();

@@ -67,7 +67,9 @@ public class Labrab10 : MonoBehaviour
         // target.
         Destroy(temp);
 
-        while (true)
+        // With no limit (0) facing mirrors would reflect the beam forever, so the path ends after
+        // 1000 hits.
+        while (maxReflections != 0 || reflections < 1000)
         {
             // Проверка луча на столкновение с объектами
             if (Physics.Raycast(position, direction, out RaycastHit hit))
@@ -108,8 +110,9 @@ public class Labrab10 : MonoBehaviour
                     float n2 = hit.transform.GetComponent<OpticMaterial>().refractiveIndex;
                     // Преломление (произошедшее из-за разницы между n1 и n2) луча
                     direction = RefractRay(direction, normal, n1, n2);
-                    // Запись текущей среды в качестве первой среды
-                    n1 = n2;
+                    // Запись текущей среды в качестве первой среды, если луч вошёл в неё, а не отразился
+                    if (Vector3.Dot(direction, normal) < 0)
+                        n1 = n2;
                 }
 
                 // The hit object is deactivated so the next raycast from its surface does not hit
@@ -126,6 +129,8 @@ public class Labrab10 : MonoBehaviour
             rayPath.Add(position + direction * 100 + Vector3.back * 2);
             break;
         }
+        // A path cut off at 1000 hits leaves its last mirror hidden.
+        temp.SetActive(true);
 
         // Отображение вычисленного пути луча
         UpdateLineRenderer();

@@ -60,10 +60,10 @@ public class Labrab12 : MonoBehaviour
                 // Вычисление вертикальной силы для движения (дополнительной, на оба поршеня), разницы сил
                 if (F > minForce)
                 {
-                    // Only the excess over the threshold drives the pistons. With m = 0 this
-                    // divides by zero.
-                    smallPiston.AddForce(Vector3.down * (F - minForce) / m);
-                    largePiston.AddForce(Vector3.up * (F - minForce) / m);
+                    // Only the excess over the threshold drives the pistons; a zero load counts
+                    // as 0.01 so as not to divide by zero.
+                    smallPiston.AddForce(Vector3.down * (F - minForce) / Mathf.Max(m, 0.01f));
+                    largePiston.AddForce(Vector3.up * (F - minForce) / Mathf.Max(m, 0.01f));
                 }
                 else
                     Debug.Log($"Необходимая сила для движения: {minForce:F2} Н");

@@ -55,14 +55,14 @@ public class Labrab4 : MonoBehaviour
                 // Rotation speed uses the same A and B as the linear motion, added to startSpeed.
                 speed = startSpeed + A * curT + 0.5f * B * curT * curT;
 
-                // Angle accumulates, and it is not cleared by UpdateStartValues, so a rerun
-                // continues from the last angle.
+                // Angle accumulates from 0, where UpdateStartValues sets it.
                 angle += speed * Time.deltaTime;
                 pos.y = radius * Mathf.Cos(angle);
                 pos.z = radius * Mathf.Sin(angle);
 
-                // Adds the linear speed to the tangential speed as scalars.
-                distance += (linSpeed + speed * radius) * Time.deltaTime;
+                // The linear and tangential speeds are perpendicular, so the path speed is their
+                // vector sum.
+                distance += Mathf.Sqrt(linSpeed * linSpeed + speed * radius * speed * radius) * Time.deltaTime;
 
                 // Положение объекта
                 transform.position = pos;
@@ -137,6 +137,7 @@ public class Labrab4 : MonoBehaviour
         linSpeed = 0;
         speed = 0;
         acceleration = 0;
+        angle = 0;
 
         pos = Vector3.zero;
         move = false;

@@ -38,13 +38,12 @@ public class Labrab5 : MonoBehaviour
             else
             {
                 pos.x = speedVector.x * time + 0.5f * accelerationVector.x * time * time;
-                // This branch starts from rest; the gravity term is already inside
-                // accelerationVector.y.
-                pos.y = height + 0.5f * accelerationVector.y * time * time;
+                // The gravity term is already inside accelerationVector.y.
+                pos.y = height + speedVector.y * time + 0.5f * accelerationVector.y * time * time;
 
                 Debug.Log(accelerationVector.y);
 
-                speed = Mathf.Sqrt(Mathf.Pow(accelerationVector.x * time, 2) + Mathf.Pow(accelerationVector.y * time, 2));
+                speed = Mathf.Sqrt(Mathf.Pow(speedVector.x + accelerationVector.x * time, 2) + Mathf.Pow(speedVector.y + accelerationVector.y * time, 2));
             }
 
             // Landing clamps y to ground and stops; the step's distance is still added below.

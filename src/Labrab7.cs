@@ -55,6 +55,13 @@ public class Labrab7 : MonoBehaviour
         }
     }
 
+    private void FixedUpdate()
+    {
+        // Taken before each physics step, so a bounce starts from the velocity the ball had
+        // just before the contact, gravity included.
+        prevVelocity = rb.linearVelocity;
+    }
+
     private void Start()
     {
         lr = GetComponent<LineRenderer>();

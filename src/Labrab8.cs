@@ -126,12 +126,11 @@ public class Labrab8 : MonoBehaviour
         mass = 0;
         obj1.isKinematic = true;
         obj2.isKinematic = true;
+        angle = Mathf.Clamp(angle, -90, 75);
         ground.localEulerAngles = transform.localEulerAngles = new Vector3(0, 0, angle);
         transform.position = startPos1.position;
         obj2.transform.position = new Vector3(startPos2.position.x, startPos2.position.y - 3, startPos2.position.z);
         obj2.transform.eulerAngles = Vector3.zero;
-        // Clamped only after the rotations above are applied, so those use the unclamped value.
-        angle = Mathf.Clamp(angle, -90, 75);
         angleRad = angle * Mathf.Deg2Rad;
         // The pulley and hanging body are only shown in hanging mass mode.
         blockSystem.SetActive(m2 > 0);

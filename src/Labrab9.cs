@@ -110,7 +110,9 @@ public class Labrab9 : MonoBehaviour
             float n2 = hitMaterial.refractiveIndex;
 
             direction = RefractRay(direction, normal, n1, n2);
-            currentRefractiveIndex = n2;
+            // After total internal reflection the ray stays in the medium it came from.
+            if (Vector3.Dot(direction, normal) < 0)
+                currentRefractiveIndex = n2;
             currentObj = hit.transform.gameObject;
             currentObj.SetActive(false);
         }

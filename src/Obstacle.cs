@@ -11,18 +11,20 @@ public class Obstacle : MonoBehaviour
     private Rigidbody rb;
     private MeshRenderer mr;
     private Vector3 startPos;
+    private Quaternion startRot;
     private void Awake()
     {
         // Captured once in Awake so every reset returns to the scene placement, not to where a
         // push left it.
         startPos = transform.position;
+        startRot = transform.rotation;
         rb = GetComponent<Rigidbody>();
         mr = GetComponent<MeshRenderer>();
     }
 
     public void SetStatic(bool gain)
     {
-        transform.position = startPos;
+        transform.SetPositionAndRotation(startPos, startRot);
         gainSpeed = gain;
         // Kinematic means collisions do not move it; the ball reflects off it by hand.
         rb.isKinematic = true;
@@ -35,9 +37,9 @@ public class Obstacle : MonoBehaviour
     }
     public void SetDynamic()
     {
-        transform.position = startPos;
+        transform.SetPositionAndRotation(startPos, startRot);
         rb.isKinematic = false;
-        rb.linearVelocity = Vector3.zero;
+        rb.linearVelocity = rb.angularVelocity = Vector3.zero;
         gameObject.tag = "Movable";
         mr.material = materials[2];
     }

@@ -79,6 +79,8 @@ namespace Labs.Tests
             Assert.InRange(Points(screen, "Large piston")[0].y, 0, 0.15f);
             Assert.StartsWith("Необходимая сила для движения: 49.05 Н", Line(screen, "log"));
             Assert.StartsWith("(3.00, 0.00, 0.00)", Line(Lab(12, "FInput 10", "MassInput 10", "ToggleMoving", "wait 1"), "Large piston"));
+            // With no load any force lifts the piston.
+            Assert.True(Points(Lab(12, "MassInput 0", "FInput 10", "ToggleMoving", "wait 0.5"), "Large piston")[0].y > 2);
         }
 
         [Fact]

@@ -50,6 +50,8 @@ namespace Labs.Tests
             Assert.StartsWith("(8.00, 8.00, 5.00)", Line(screen, "Layer"));
             Assert.Null(Line(Do("ToggleMoving", "wait 1.1"), "trail"));
             Assert.StartsWith("(0.00, 0.00, 5.00)", Line(Do("Restart"), "Layer"));
+            // The far edge at z = 4 shifts the layer 10 back from where it was.
+            Assert.StartsWith("(0.00, 0.00, 15.00)", Line(Lab(1, "SpeedInputZ 10", "ToggleMoving", "wait 0.5"), "Layer"));
         }
     }
 }

@@ -60,6 +60,8 @@ namespace Labs.Tests
             string screen = Lab(4, "LinSpeedInput 1", "AInput 2", "RadiusInput 1", "ToggleMoving", "wait 2");
             Assert.Equal("5.0 м/с", Line(screen, "speed"));
             Assert.Equal("2.0 м/с2", Line(screen, "acceleration"));
+            // The path adds the axial and the turning speed as perpendicular vectors.
+            Assert.Equal("7.3 м", Line(screen, "distance"));
             Vector3 body = Points(screen, "Body")[0];
             Assert.Equal(6, body.x, 1);
             Assert.Equal(1, Mathf.Sqrt(body.y * body.y + body.z * body.z), 1);
@@ -73,6 +75,8 @@ namespace Labs.Tests
             Assert.Equal("1.440 с", Line(screen, "time"));
             Assert.Equal("(14.40, 0.00, 0.00)", Line(screen, "Body"));
             Assert.Equal("play", Line(screen, "button"));
+            // A decimal comma reads as a point.
+            Assert.StartsWith("(0.00, 2.50, 0.00)", Line(Do("HeightInput 2,5"), "Body"));
         }
 
         [Fact]

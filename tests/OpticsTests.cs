@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 using static Labs.Tests.Play;
@@ -31,6 +32,9 @@ namespace Labs.Tests
             Vector3[] ray = Points(screen, "line Emitter");
             Assert.Equal(120, Slope(ray, 1), 1);
             Assert.Null(Line(Do("AngleInput 20", "wait 0.02"), "log"));
+            // Reflected back into the denser layer, the ray leaves it by that layer's index.
+            ray = Points(Lab(9, "AddMaterial", "RefractiveIndexInput 1.5", "AddMaterial", "RefractiveIndexInput 0.5", "AddMaterial", "AngleInput 60", "wait 0.02"), "line Emitter");
+            Assert.Equal(120, Slope(ray, 4), 1);
         }
 
         [Fact]
@@ -67,7 +71,7 @@ namespace Labs.Tests
         }
 
         [Fact]
-        public void ReflectionLimitStopsThePathAndTheTargetText()
+        public async Task ReflectionLimitStopsThePathAndTheTargetText()
         {
             string screen = Lab(10, "MRInput 1", "wait 0.02");
             Assert.Equal(2, Points(screen, "line Emitter").Length);
@@ -75,6 +79,18 @@ namespace Labs.Tests
             Assert.Equal(3, Points(Do("MRInput 2", "wait 0.02"), "line Emitter").Length);
             Assert.NotNull(Line(Do("MRInput x", "wait 0.02"), "targetText"));
             Assert.NotNull(Line(Do("MRInput 1", "MRInput 0", "wait 0.02"), "targetText"));
+            // Two facing mirrors and no limit: the path ends after 1000 hits.
+            Lab(10, "AngleInput 180");
+            foreach (float x in new[] { -10f, -6f })
+            {
+                GameObject mirror = new("Mirror");
+                mirror.transform.position = new Vector3(x, 0, 0);
+                mirror.transform.localScale = new Vector3(0.2f, 3, 1);
+                mirror.AddComponent<Collider>().tag = "Mirror";
+            }
+            Task<string> frame = Task.Run(() => Do("wait 0.02"));
+            Assert.Same(frame, await Task.WhenAny(frame, Task.Delay(10000)));
+            Assert.Equal(1001, Points(await frame, "line Emitter").Length);
         }
 
         [Fact]

@@ -33,6 +33,8 @@ namespace UnityEngine
     {
         public float mass = 1;
         public Vector3 linearVelocity;
+        // Kept as set; the stand-in turns no body.
+        public Vector3 angularVelocity;
         internal Vector3 acceleration;
         private bool kinematic;
 
