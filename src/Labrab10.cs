@@ -62,10 +62,10 @@ public class Labrab10 : MonoBehaviour
         // Кол-во отражений
         int reflections = 0;
         // Пустой экземпляр для последующего сохранения
-        GameObject temp = new GameObject();
-        // The placeholder is destroyed at once so the first temp.SetActive calls have a harmless
-        // target.
-        Destroy(temp);
+        GameObject currentObj = new GameObject();
+        // The placeholder is destroyed at once so the first currentObj.SetActive calls have a
+        // harmless target.
+        Destroy(currentObj);
 
         // With no limit (0) facing mirrors would reflect the beam forever, so the path ends after
         // 1000 hits.
@@ -78,7 +78,7 @@ public class Labrab10 : MonoBehaviour
                 // reflections.
                 reflections++;
 
-                temp.SetActive(true);
+                currentObj.SetActive(true);
                 // Позиция луча записывается, как очередная точка в массиве
                 rayPath.Add(hit.point + Vector3.back * 2);
                 // Обновление позиции луча, как точки столкновения
@@ -118,19 +118,19 @@ public class Labrab10 : MonoBehaviour
                 // The hit object is deactivated so the next raycast from its surface does not hit
                 // it again; the previous one is re-enabled at the top of the next hit or before
                 // exit.
-                temp = hit.transform.gameObject;
-                temp.SetActive(false);
+                currentObj = hit.transform.gameObject;
+                currentObj.SetActive(false);
                 continue;
             }
 
             // Reactivates the last hidden object so nothing stays hidden after this frame.
-            temp.SetActive(true);
+            currentObj.SetActive(true);
             // Если луч не сталкивается ни с чем, он просто циклично вычисляет себя на бесконечном расстоянии (100)
             rayPath.Add(position + direction * 100 + Vector3.back * 2);
             break;
         }
         // A path cut off at 1000 hits leaves its last mirror hidden.
-        temp.SetActive(true);
+        currentObj.SetActive(true);
 
         // Отображение вычисленного пути луча
         UpdateLineRenderer();
@@ -151,19 +151,19 @@ public class Labrab10 : MonoBehaviour
         // Косинус угла между лучом и перпендикуляром
         float cosI = -Vector3.Dot(direction, normal);
         // Вычисление полного внутреннего отражения
-        float criticalSinT = eta * eta * (1 - cosI * cosI);
+        float sinT2 = eta * eta * (1 - cosI * cosI);
         // Above 1 there is no real refracted angle, so the beam reflects totally. For example,
         // with n1 = 1.5, n2 = 1 and a 60° incidence, 2.25*0.75 = 1.69.
-        if (criticalSinT > 1)
+        if (sinT2 > 1)
         {
             Debug.Log("Reflect");
 
             return Vector3.Reflect(direction, normal);
         }
         // Косинус угла между преломленным лучом и перпендикуляром
-        float sinT = Mathf.Sqrt(1 - criticalSinT);
+        float cosT = Mathf.Sqrt(1 - sinT2);
         // Вычисление преломленного луча
-        return eta * direction + (eta * cosI - sinT) * normal;
+        return eta * direction + (eta * cosI - cosT) * normal;
     }
 
     // Метод для отображения нового пути луча
