@@ -224,7 +224,7 @@ public class Labrab11 : MonoBehaviour
         {
             // With no ratio entered, u = Z2/Z1; e.g. Z1 = 20, Z2 = 40 and w1 = 90 give u = 2, w2 =
             // -45, and a frequency of 0.125 rev/s.
-            if (u == 0) u = (float)Z2 / (float)Z1;
+            if (u == 0) u = (float)Z2 / Z1;
             w2 = -w1 / u;
             // Degrees per second divided by 360 gives revolutions per second.
             frequency = Mathf.Abs(w2 / 360);
@@ -241,7 +241,7 @@ public class Labrab11 : MonoBehaviour
                 {
                     // Each meshing step divides by the tooth ratio and flips the sign; a
                     // same-shaft gear copies the previous speed.
-                    float ui = (float)gears[i].Z / (float)gears[i-1].Z;
+                    float ui = (float)gears[i].Z / gears[i-1].Z;
                     gears[i].w = -gears[i-1].w / ui;
                 }
             }

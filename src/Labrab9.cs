@@ -36,7 +36,7 @@ public class Labrab9 : MonoBehaviour
     private void Start()
     {
         lineRenderer = GetComponent<LineRenderer>();
-        lastMatPos = Vector3.zero + Vector3.left * 5;
+        lastMatPos = Vector3.left * 5;
 
         HideLense();
     }
