@@ -41,9 +41,9 @@ public class Input5 : MonoBehaviour
     }
 
     /// <summary>
-    /// Обновление ускорения свободного падения
+    /// Обновление дополнительного ускорения
     /// </summary>
-    /// <param name="value">Ускорение свободного падения</param>
+    /// <param name="value">Дополнительное ускорение</param>
     public void AccelerationInput(string value)
     {
         try
